@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class RightWindMachine : MonoBehaviour {
+
+	public float weekForce = 0.5f;
+	public float force = 10f;
+	public float torque = 50f;
+	bool sw;
+	Vector3 forceDirection = new Vector3(0,0,0);
+	public bool playerEnter;
+	AudioSource audio;
+	
+	// Use this for initialization
+	void Awake () {
+		sw = false;
+
+		Vector3 zeroVector = new Vector3(0,0,0);
+		// localRotation.z is a quaternion component, not an angle. With no rotation, the direction
+		// is (1,1).
+		zeroVector.x = 1*Mathf.Cos(transform.localRotation.z)-1*Mathf.Sin(transform.localRotation.z);
+		zeroVector.y = 1*Mathf.Sin(transform.localRotation.z)+1*Mathf.Cos(transform.localRotation.z);
+
+		forceDirection = zeroVector;
+		audio = GetComponent<AudioSource>();
+	}
+
+	// Update is called once per frame
+	void Update () {
+	}
+
+	public void ToggleSwitch()
+	{
+		if(sw)
+		{
+			sw = false;
+			playerEnter = false;
+			audio.Stop();
+		}
+		else if(!sw)
+		{
+			sw = true;
+			audio.Play();
+		}
+	}
+
+	void OnTriggerStay2D(Collider2D col)
+	{
+		if(sw)
+		{
+			// The push falls off with distance. For example, force 10 at distance 2 gives 5 times
+			// the direction.
+			Vector3 drawForce = force*forceDirection/Vector3.Distance(transform.position,col.transform.position);
+			col.gameObject.rigidbody2D.AddForce(drawForce,ForceMode2D.Impulse);
+			col.gameObject.rigidbody2D.AddTorque(-1*drawForce.x*torque);
+		}
+	}
+}

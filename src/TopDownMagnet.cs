@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The class name differs from the file name; Unity needs them to match before it can attach this
+/// as a component.
+/// </summary>
+public class TopDownMagnet : MonoBehaviour {
+
+    private bool sw;
+    AudioSource[] audioComp;
+
+    private const int STATE_ON = 1;
+    private const int STATE_OFF = 0;
+    private const int FORCE_CONST = 100;
+
+    public float force = 10;
+    public float fixDistance = 11;
+
+	// Use this for initialization
+	void Start () {
+        sw = false;
+        audioComp = GetComponents<AudioSource>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+    public void ToggleSwitch() {
+        if(sw) {
+            sw = false;
+            audioComp[1].Play();
+        } else if (!sw){
+            sw = true;
+            audioComp[0].Play();
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D col) {
+        if (sw) {
+            // Only colliders that enter while the switch is on get told about it; one already
+            // inside when the switch turns on is not told.
+            col.SendMessage("SetMagnetics", true);
+        }
+    }
+
+    void OnTriggerStay2D(Collider2D col) {
+        if (sw) {
+            float distance = Vector3.Distance(this.transform.position, col.transform.position);
+            Vector3 forceDirection = (this.transform.position - col.transform.position).normalized;            
+            // Inverse square pull, e.g. force 10 at distance 2 gives 10*100/4 = 250. It grows
+            // without bound as distance nears 0.
+            Vector3 attract = force * FORCE_CONST * forceDirection / (distance * distance);
+            col.gameObject.rigidbody2D.AddForce(attract);
+        } else if (!sw) {
+            col.SendMessage("SetMagnetics", false);
+        }
+    }
+}
