@@ -55,8 +55,13 @@ public class MusicSingleton : MonoBehaviour {
 
 	public void PlayBGM02 ()
 	{
+		if (current_bgm == CurrentBGM.title)
+		{
+			bgm_01.Stop();
+			bgm_02.Play();
+		}
 
-
+		current_bgm = CurrentBGM.stage;
 	}
 
 	public void PlayBGM01 ()

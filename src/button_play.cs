@@ -15,7 +15,7 @@ public class button_play : MonoBehaviour
     /// <summary>
     /// Loads game_test as a single scene, unloading the current one.
     /// </summary>
-    void onMouseDown()
+    void OnMouseDown()
     {
         print("abc");
         Application.LoadLevel("game_test");

@@ -1,0 +1,6 @@
+/// <summary>
+/// The leaderboards.
+/// </summary>
+public enum LeaderBoardEnum {
+	e_0_集めたネジの数,
+}
