@@ -55,10 +55,12 @@ public abstract class GameTest : IDisposable {
 
 	protected static TitleUI Title (string userId = "1") {
 		TitleUI title = null;
-		Scene ("title", () => {
-			New<UserIdManager> ("UserIdManager")._StrUserId = userId;
+		EngineHost.Build ("title", () => {
+			New<UserIdManager> ("UserIdManager");
 			title = Scenes.Title ();
 		});
+		UserIdManager.instance._StrUserId = userId;
+		EngineHost.Frame ();
 		return title;
 	}
 
@@ -96,8 +98,8 @@ public abstract class GameTest : IDisposable {
 		goal.gameObject.AddComponent<Animator> ();
 		goal.gameObject.AddComponent<AudioSource> ();
 		goal.transform.position = new Vector3 (5, 0, 0);
-		New<Transform> ("GoalComp1", null, "GoalComp").position = new Vector3 (4, 0, 0);
-		New<Transform> ("GoalComp2", null, "GoalComp").position = new Vector3 (6, 0, 0);
+		New<Collider2D> ("GoalComp1", null, "GoalComp").transform.position = new Vector3 (4, 0, 0);
+		New<Collider2D> ("GoalComp2", null, "GoalComp").transform.position = new Vector3 (6, 0, 0);
 		New<BoltController> ("BoltController");
 		return player;
 	}
