@@ -108,11 +108,11 @@ public abstract class GameTest : IDisposable {
 	protected static WindMachineSwitcher WindMachine<T> (Vector3 position) where T : Component {
 		T machine = New<T> ("WindMachine");
 		machine.gameObject.AddComponent<AudioSource> ();
-		machine.transform.position = position;
 		WindMachineSwitcher switcher = New<WindMachineSwitcher> ("Switcher", machine.gameObject, "Switcher");
 		switcher.gameObject.AddComponent<Collider2D> ();
 		New<Animator> ("kaze_1", switcher.gameObject);
 		New<Animator> ("gim_fan", switcher.gameObject);
+		machine.transform.position = position;
 		return switcher;
 	}
 
