@@ -172,4 +172,94 @@ public class StageTests : GameTest {
 		sw.OnTapDown ();
 		Assert.False (animator.GetBool ("spring_up_flag"));
 	}
+
+	static MagnetSwitcher Magnet () {
+		TopDownMagnet magnet = New<TopDownMagnet> ("Magnet");
+		magnet.gameObject.AddComponent<AudioSource> ();
+		magnet.gameObject.AddComponent<AudioSource> ();
+		New<Animator> ("gim_magnet", magnet.gameObject);
+		New<Animator> ("wave", magnet.gameObject);
+		return New<MagnetSwitcher> ("Switcher", magnet.gameObject, "Switcher");
+	}
+
+	[Fact]
+	public void MagnetPullsWhileHeldAndTellsTheRobotItIsMagnetic () {
+		MagnetSwitcher sw = null;
+		Player player = null;
+		Stage ("stage_6", () => {
+			sw = Magnet ();
+			player = Robot ();
+		});
+		Find<PauseUI> ("PauseUI").PressStart ();
+		player.SendMessage ("CallBackTransform");
+		player.transform.position = new Vector3 (0, -2, 0);
+		GameObject magnet = sw.transform.parent.gameObject;
+		Collider2D robot = player.GetComponent<Collider2D> ();
+		sw.OnTapDown ();
+		Assert.True (magnet.GetComponents<AudioSource> ()[0].isPlaying);
+		Assert.True (magnet.transform.FindChild ("gim_magnet").GetComponent<Animator> ().GetBool ("gim_down_flag"));
+		Assert.True (magnet.transform.FindChild ("wave").GetComponent<Animator> ().GetBool ("wave_on"));
+		magnet.SendMessage ("OnTriggerEnter2D", robot);
+		magnet.SendMessage ("OnTriggerStay2D", robot);
+		Assert.Equal (250 * EngineHost.FrameStep, player.rigidbody2D.velocity.y, 3);
+		player.rigidbody2D.velocity = new Vector2 (1, 0);
+		EngineHost.Frame ();
+		Assert.Equal (0, player.rigidbody2D.angularVelocity);
+		sw.OnTapUp ();
+		Assert.True (magnet.GetComponents<AudioSource> ()[1].isPlaying);
+		Assert.True (magnet.transform.FindChild ("wave").GetComponent<Animator> ().GetBool ("wave_off"));
+		magnet.SendMessage ("OnTriggerStay2D", robot);
+		EngineHost.Frame ();
+		Assert.NotEqual (0, player.rigidbody2D.angularVelocity);
+	}
+
+	[Fact]
+	public void MotionSwitchAndPlainSwitchSetTheirFlagsAndToggleOnlyInPlay () {
+		Scene ("stage_7", () => {
+			New<MagnetMotionSwitcher> ("Motion").gameObject.AddComponent<Animator> ();
+			New<LeftWindMachine> ("Fan").gameObject.AddComponent<AudioSource> ();
+			New<Switcher> ("Switcher", GameObject.Find ("Fan"), "Switcher");
+		});
+		MagnetMotionSwitcher motion = Find<MagnetMotionSwitcher> ("Motion");
+		motion.DownAnimation ();
+		Assert.True (motion.GetComponent<Animator> ().GetBool ("gim_down_flag"));
+		motion.UpAnimation ();
+		Assert.False (motion.GetComponent<Animator> ().GetBool ("gim_down_flag"));
+		Assert.True (motion.GetComponent<Animator> ().GetBool ("gim_up_flag"));
+		Switcher sw = Find<Switcher> ("Switcher");
+		sw.OnTapDown ();
+		Assert.False (Find<AudioSource> ("Fan").isPlaying);
+		sw.ChangeState (PauseUI.State.play);
+		sw.OnTapDown ();
+		Assert.True (Find<AudioSource> ("Fan").isPlaying);
+	}
+
+	// Each locked switch takes taps once the steps added after unlocking pass 0.8
+	[Fact]
+	public void LockedSwitchesWaitForTheTutorialTime () {
+		WindMachineSwitcher wind = null;
+		MagnetSwitcher magnet = null;
+		SpringSwitcher spring = null;
+		Stage ("stage_3", () => {
+			wind = WindMachine<LeftWindMachine> (new Vector3 (0, 0, 0));
+			magnet = Magnet ();
+			LeftWindMachine fan = New<LeftWindMachine> ("Fan");
+			fan.gameObject.AddComponent<AudioSource> ();
+			spring = New<SpringSwitcher> ("SpringSwitcher", fan.gameObject, "Switcher");
+		});
+		Find<PauseUI> ("PauseUI").PressStart ();
+		foreach (MonoBehaviour sw in new MonoBehaviour[] { wind, magnet, spring }) {
+			sw.SendMessage ("TutorialLock");
+			sw.SendMessage ("TutorialUnLock", 0.5f);
+		}
+		for (int frame = 1; frame <= 2; frame++) {
+			EngineHost.Frame ();
+			wind.OnTapDown ();
+			magnet.OnTapDown ();
+			spring.OnTapDown ();
+			Assert.Equal (frame == 2, wind.isOn ());
+			Assert.Equal (frame == 2, magnet.isOn ());
+			Assert.Equal (frame == 2, Find<AudioSource> ("Fan").isPlaying);
+		}
+	}
 }
