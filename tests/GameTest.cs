@@ -13,10 +13,12 @@ public abstract class GameTest : IDisposable {
 	protected readonly List<string> loads = new List<string> ();
 	readonly StringWriter console = new StringWriter ();
 	readonly TextWriter stdout = Console.Out;
+	static readonly string streamingAssets = EngineHost.StreamingAssetsPath;
 
 	protected GameTest () {
 		EngineHost.Reset ();
 		EngineHost.PersistentDataPath = Path.Combine (Path.GetTempPath (), "game-tests", Guid.NewGuid ().ToString ("N"));
+		EngineHost.StreamingAssetsPath = streamingAssets;
 		EngineHost.SceneBuilder = loads.Add;
 		Console.SetOut (console);
 	}
