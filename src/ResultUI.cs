@@ -255,7 +255,7 @@ public class ResultUI : MonoBehaviour {
 					//staticを使うと、リザルトシーン、セレクトシーンでの初期化を忘れる可能性がある為
 					if(endingSwticher != null){
 						endingSwticher.SetActive(true);
-						//setNextSceneはEndingSwitcher（このスクリプトがない）に設置。SetActiveは遅く、すぐに反応できないのでこの順番
+						//setNextSceneはEndingSwitcherに設置。SetActiveは遅く、すぐに反応できないのでこの順番
 						endingSwticher.SendMessage("SetNextScene", NextScene);
 					}
 					Application.LoadLevel("Ending");
