@@ -62,6 +62,10 @@ public class DataBaseV2 {
 
 	public void UpdateStage (Stage st) {
 		db.Query ("UPDATE stage SET bolt = @p0, lock = @p1 WHERE id = @p2", st.Bolt, st.Lock, st.Id);
+		// クリアしたら次のステージも遊べるようにする
+		if (st.Lock == 0) {
+			db.Query ("UPDATE stage SET lock = 0 WHERE id = @p0", st.Id + 1);
+		}
 	}
 
 	public int GetAllBoltCount () {

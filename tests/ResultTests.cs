@@ -97,6 +97,8 @@ public class ResultTests : GameTest {
 		Assert.True (result.button_goto_next_ui.isEnabled);
 		DataBaseV2 db = new DataBaseV2 ();
 		Assert.Equal (3, db.GetStage ("id", "1").Bolt);
+		Assert.Equal (0, db.GetStage ("id", "2").Lock);
+		Assert.Equal (1, db.GetStage ("id", "3").Lock);
 		Assert.Equal (1, db.GetClearCount ());
 		Assert.Equal (new[] { AchievmentEnum.e_2_はじめてのお迎え }, Service.completed);
 		Assert.Equal (3, Service.scores[LeaderBoardEnum.e_0_集めたネジの数]);

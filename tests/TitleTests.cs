@@ -120,7 +120,7 @@ public class TitleTests : GameTest {
 		Scene ("stage_select", () => Scenes.StageSelect ());
 		GameObject[] buttons = Enumerable.Range (1, 20).Select (i => GameObject.Find (i.ToString ())).ToArray ();
 		Assert.All (buttons, Assert.NotNull);
-		Assert.Equal (new[] { true, true, false }, buttons.Take (3).Select (b => b.GetComponent<UIButton> ().isEnabled));
+		Assert.Equal (new[] { true, true, true, false }, buttons.Take (4).Select (b => b.GetComponent<UIButton> ().isEnabled));
 		Assert.Equal ("ui_stage_neji_3", buttons[1].transform.FindChild ("neji_num").GetComponent<UISprite> ().spriteName);
 		Assert.Equal ("ui_select_6", buttons[5].GetComponent<UIButton> ().normalSprite);
 		Assert.Equal (-0.7f, buttons[5].transform.position.x, 3);
