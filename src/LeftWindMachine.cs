@@ -32,11 +32,10 @@ public class LeftWindMachine : MonoBehaviour {
 		sw = false;
 
 		Vector3 tmpVec	= new Vector3(0f, 0f, 0f);
-		// Rotation quaternion z is used as an angle here; with no rotation the direction is (-1,
-		// 1).
-		tmpVec.x		= 1.0f * Mathf.Cos(transform.localRotation.z) - 1.0f * Mathf.Sin(transform.localRotation.z);
+		// The z rotation angle turns the direction; with no rotation it is (-1, 1).
+		tmpVec.x		= 1.0f * Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad) - 1.0f * Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad);
 		tmpVec.x		*= -1.0f;
-		tmpVec.y		= 1.0f * Mathf.Sin(transform.localRotation.z) + 1.0f * Mathf.Cos(transform.localRotation.z);
+		tmpVec.y		= 1.0f * Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad) + 1.0f * Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad);
 		forceDirection = tmpVec;
 
 		audio = GetComponent<AudioSource>();

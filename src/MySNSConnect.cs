@@ -23,6 +23,7 @@ public class MySNSConnect : MonoBehaviour {
 
 		// contentの取得
 		int bolt = mydb.GetAllBoltCount();
+		mydb.Close();
 
 		//デフォルトコンテンツ
 		string content = fixed_content_1 + bolt + fixed_content_2 + fixed_content_3;

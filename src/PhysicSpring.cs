@@ -34,9 +34,9 @@ public class PhysicSpring : MonoBehaviour {
 
 		// バネの方向を決める
 		Vector3 tmpVec	= new Vector3(0f, 0f, 0f);
-		// Quaternion z is used as the angle; with no rotation the direction is straight up (0, 1).
-		tmpVec.x		= -1.0f * Mathf.Sin (transform.localRotation.z);
-		tmpVec.y		= 1.0f * Mathf.Cos (transform.localRotation.z);
+		// The z rotation angle turns the direction; with no rotation it is straight up (0, 1).
+		tmpVec.x		= -1.0f * Mathf.Sin (transform.localEulerAngles.z * Mathf.Deg2Rad);
+		tmpVec.y		= 1.0f * Mathf.Cos (transform.localEulerAngles.z * Mathf.Deg2Rad);
 		
 		springDirection = tmpVec;
 

@@ -15,10 +15,9 @@ public class RightWindMachine : MonoBehaviour {
 		sw = false;
 
 		Vector3 zeroVector = new Vector3(0,0,0);
-		// localRotation.z is a quaternion component, not an angle. With no rotation, the direction
-		// is (1,1).
-		zeroVector.x = 1*Mathf.Cos(transform.localRotation.z)-1*Mathf.Sin(transform.localRotation.z);
-		zeroVector.y = 1*Mathf.Sin(transform.localRotation.z)+1*Mathf.Cos(transform.localRotation.z);
+		// The z rotation angle turns the direction; with no rotation it is (1,1).
+		zeroVector.x = 1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad)-1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad);
+		zeroVector.y = 1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad)+1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad);
 
 		forceDirection = zeroVector;
 		audio = GetComponent<AudioSource>();

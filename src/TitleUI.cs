@@ -426,9 +426,8 @@ public class TitleUI : MonoBehaviour {
 		button_leaderboard.SetActive(true);
 		button_policy.SetActive(true);
 		button_otoiawase.SetActive(true);
-		// Both sound buttons are turned back on here, whatever the current sound setting is.
-		button_sound_on.SetActive(true);
-		button_sound_off.SetActive(true);
+		button_sound_on.SetActive(AudioListener.volume < 1.0f);
+		button_sound_off.SetActive(AudioListener.volume >= 1.0f);
 		button_copyright.SetActive(true);
     }
 

@@ -38,14 +38,14 @@ public class TopDownMagnet : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D col) {
         if (sw) {
-            // Only colliders that enter while the switch is on get told about it; one already
-            // inside when the switch turns on is not told.
+            // One already inside when the switch turns on is told in OnTriggerStay2D.
             col.SendMessage("SetMagnetics", true);
         }
     }
 
     void OnTriggerStay2D(Collider2D col) {
         if (sw) {
+            col.SendMessage("SetMagnetics", true);
             float distance = Vector3.Distance(this.transform.position, col.transform.position);
             Vector3 forceDirection = (this.transform.position - col.transform.position).normalized;            
             // Inverse square pull, e.g. force 10 at distance 2 gives 10*100/4 = 250. It grows

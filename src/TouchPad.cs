@@ -40,8 +40,8 @@ public class TouchPad : MonoBehaviour {
                 // A downward ray from the touch point picks the collider compared against
                 // switchers; it is assumed to hit, since OverlapPoint found one.
                 RaycastHit2D hit = Physics2D.Raycast(_mp, -Vector2.up);
+                int hitId = hit.collider.gameObject.GetInstanceID();
                 foreach (GameObject switcher in switcherList) {
-                    int hitId = hit.collider.gameObject.GetInstanceID();
                     if (hitId == switcher.GetInstanceID()) {
                         if(Input.GetTouch(i).phase == TouchPhase.Began) {
                             switcher.SendMessage("OnTapDown");

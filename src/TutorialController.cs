@@ -70,8 +70,11 @@ public class TutorialController : MonoBehaviour {
 	}
 
     void OnTriggerEnter2D(Collider2D col) {
-        // Any collider entering sends the tutorial again; each target object decides whether to
-        // repeat it.
+        // Only the first entry opens the tutorial; once closed it stays closed.
+        if (count > 0) {
+            return;
+        }
+        count++;
         if(tutorialObj != null) {
             tutorialObj.SendMessage("Tutorial");
         }

@@ -22,11 +22,10 @@ public class TutorialLeftWindMachine : MonoBehaviour {
         // The local copy shadows the field; the field is set from it afterwards.
         Vector3 forceDirection = new Vector3(0, 0, 0);
 
-        // localRotation.z is a quaternion component, not an angle; for zero rotation this gives
-        // (-1, 1).
-        forceDirection.x = 1.0f * Mathf.Cos(this.transform.localRotation.z) - 1.0f * Mathf.Sin(this.transform.localRotation.z);
+        // The z rotation angle turns the direction; for zero rotation this gives (-1, 1).
+        forceDirection.x = 1.0f * Mathf.Cos(this.transform.localEulerAngles.z * Mathf.Deg2Rad) - 1.0f * Mathf.Sin(this.transform.localEulerAngles.z * Mathf.Deg2Rad);
         forceDirection.x *= -1;
-        forceDirection.y = 1.0f * Mathf.Sin(this.transform.localRotation.z) + 1.0f * Mathf.Cos(this.transform.localRotation.z);
+        forceDirection.y = 1.0f * Mathf.Sin(this.transform.localEulerAngles.z * Mathf.Deg2Rad) + 1.0f * Mathf.Cos(this.transform.localEulerAngles.z * Mathf.Deg2Rad);
 
         this.forceDirection = forceDirection;
 

@@ -26,9 +26,9 @@ public class TutorialPhysicSpring : MonoBehaviour {
         
         Vector3 springDirection = new Vector3(0, 0, 0);
 
-        // A quaternion component is used as an angle; zero rotation gives direction (0, 1).
-        springDirection.x = -1.0f * Mathf.Sin(this.transform.localRotation.z);
-        springDirection.y = 1.0f * Mathf.Cos(this.transform.localRotation.z);
+        // The z rotation angle turns the direction; zero rotation gives (0, 1).
+        springDirection.x = -1.0f * Mathf.Sin(this.transform.localEulerAngles.z * Mathf.Deg2Rad);
+        springDirection.y = 1.0f * Mathf.Cos(this.transform.localEulerAngles.z * Mathf.Deg2Rad);
 
         this.springDirection = springDirection;
 
@@ -82,7 +82,7 @@ public class TutorialPhysicSpring : MonoBehaviour {
 
 
     public void Tutorial() {
-        // tutorial is never set true here, so the pause repeats on every trigger entry.
+        // tutorial is never set true here; the controller sends this on the first trigger entry only.
         if(!tutorial) {
             float deltaTime = Time.deltaTime;
             Time.timeScale = 0;

@@ -48,6 +48,7 @@ public class TutorialTopDownMagnet : MonoBehaviour {
 
     void OnTriggerStay2D(Collider2D col) {
         if (sw) {
+            col.SendMessage("SetMagnetics", true);
             float distance = Vector3.Distance(this.transform.position, col.transform.position);
             
             // Beyond fixDistance the pull is 35 times stronger than inside it, e.g. force 10 at

@@ -115,13 +115,16 @@ public class StageTests : GameTest {
 		Assert.Equal ("game_test", loads.Last ());
 	}
 
+	// The machines are turned a quarter and a half turn
 	[Fact]
 	public void WindMachinesPushBodiesWhileTheirSwitchIsHeld () {
 		WindMachineSwitcher left = null;
 		WindMachineSwitcher right = null;
 		Stage ("stage_3", () => {
 			left = WindMachine<LeftWindMachine> (new Vector3 (0, 0, 0));
+			left.transform.parent.localRotation = Quaternion.Euler (0, 0, 90);
 			right = WindMachine<RightWindMachine> (new Vector3 (0, 4, 0));
+			right.transform.parent.localRotation = Quaternion.Euler (0, 0, 180);
 		});
 		Find<PauseUI> ("PauseUI").PressStart ();
 		Collider2D body = Body (new Vector3 (0, 2, 0));
@@ -132,23 +135,25 @@ public class StageTests : GameTest {
 		Assert.True (machine.GetComponent<AudioSource> ().isPlaying);
 		Assert.True (left.transform.FindChild ("gim_fan").GetComponent<Animator> ().GetBool ("mouse_down"));
 		machine.SendMessage ("OnTriggerStay2D", body);
-		Assert.Equal (-5, body.rigidbody2D.velocity.x, 3);
+		Assert.Equal (5, body.rigidbody2D.velocity.x, 3);
 		Assert.Equal (5, body.rigidbody2D.velocity.y, 3);
-		Assert.Equal (250 * EngineHost.FrameStep, body.rigidbody2D.angularVelocity, 3);
+		Assert.Equal (-250 * EngineHost.FrameStep, body.rigidbody2D.angularVelocity, 3);
 		left.OnTapUp ();
 		Assert.False (machine.GetComponent<AudioSource> ().isPlaying);
 		right.OnTapDown ();
 		right.transform.parent.SendMessage ("OnTriggerStay2D", body);
 		Assert.Equal (0, body.rigidbody2D.velocity.x, 3);
-		Assert.Equal (10, body.rigidbody2D.velocity.y, 3);
+		Assert.Equal (0, body.rigidbody2D.velocity.y, 3);
 	}
 
+	// The spring is turned on its side
 	[Fact]
 	public void SpringTapRaisesItAndTheRaiseGivesOnePush () {
 		PhysicSpring spring = null;
 		SpringSwitcher sw = null;
 		Stage ("stage_2", () => {
 			spring = New<PhysicSpring> ("Spring");
+			spring.transform.localRotation = Quaternion.Euler (0, 0, 90);
 			spring.gameObject.AddComponent<Animator> ();
 			spring.gameObject.AddComponent<AudioSource> ();
 			sw = New<SpringSwitcher> ("SpringSwitcher", spring.gameObject, "Switcher");
@@ -162,12 +167,13 @@ public class StageTests : GameTest {
 		Assert.True (spring.GetComponent<AudioSource> ().isPlaying);
 		Collider2D body = Body (new Vector3 (0, 0, 0));
 		spring.SendMessage ("OnTriggerStay2D", body);
-		Assert.Equal (0, body.rigidbody2D.velocity.y);
+		Assert.Equal (0, body.rigidbody2D.velocity.x);
 		spring.SendMessage ("CallBackAnimation");
 		Assert.False (animator.GetBool ("spring_up_flag"));
 		spring.SendMessage ("OnTriggerStay2D", body);
 		spring.SendMessage ("OnTriggerStay2D", body);
-		Assert.Equal (350 * EngineHost.FrameStep, body.rigidbody2D.velocity.y, 3);
+		Assert.Equal (-350 * EngineHost.FrameStep, body.rigidbody2D.velocity.x, 3);
+		Assert.Equal (0, body.rigidbody2D.velocity.y, 3);
 		Find<PauseUI> ("PauseUI").Goal ();
 		sw.OnTapDown ();
 		Assert.False (animator.GetBool ("spring_up_flag"));

@@ -37,6 +37,7 @@ public class TutorialTests : GameTest {
 		Stage ("stage_4", () => {
 			controller = Controller ();
 			sw = WindMachine<TutorialLeftWindMachine> (new Vector3 (0, 0, 0));
+			sw.transform.parent.localRotation = Quaternion.Euler (0, 0, 90);
 			sw.transform.parent.name = "TutorialWindMachine";
 			sw.transform.parent.GetComponent<TutorialLeftWindMachine> ().tutorial_controller = controller.gameObject;
 		});
@@ -52,6 +53,14 @@ public class TutorialTests : GameTest {
 		Assert.True (sw.isOn ());
 		Assert.Equal (1, Time.timeScale);
 		Assert.Same (controller.copied_default, target.material);
+		Collider2D body = Body (new Vector3 (0, 2, 0));
+		sw.transform.parent.SendMessage ("OnTriggerStay2D", body);
+		Assert.Equal (5, body.rigidbody2D.velocity.x, 3);
+		Assert.Equal (5, body.rigidbody2D.velocity.y, 3);
+		// Entering again after the tutorial closed does not open it again
+		controller.SendMessage ("OnTriggerEnter2D", body);
+		Assert.Equal (1, Time.timeScale);
+		Assert.Same (controller.copied_default, target.material);
 	}
 
 	[Fact]
@@ -62,6 +71,7 @@ public class TutorialTests : GameTest {
 		Stage ("stage_2", () => {
 			controller = Controller ();
 			spring = New<TutorialPhysicSpring> ("TutorialSpring");
+			spring.transform.localRotation = Quaternion.Euler (0, 0, 90);
 			spring.gameObject.AddComponent<Animator> ();
 			spring.gameObject.AddComponent<AudioSource> ();
 			spring.tutorial_controller = controller.gameObject;
@@ -84,6 +94,10 @@ public class TutorialTests : GameTest {
 		Assert.True (spring.GetComponent<Animator> ().GetBool ("spring_up_flag"));
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (1, controller.copied_default.color.r);
+		Collider2D body = Body (new Vector3 (0, 0, 0));
+		spring.SendMessage ("CallBackAnimation");
+		spring.SendMessage ("OnTriggerStay2D", body);
+		Assert.Equal (-350 * EngineHost.FrameStep, body.rigidbody2D.velocity.x, 3);
 		magnet.Tutorial ();
 		Assert.Equal (0, Time.timeScale);
 		EngineHost.Frame (41);

@@ -22,6 +22,10 @@ namespace UnityEngine {
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
 		}
 
+		public Vector3 localEulerAngles {
+			get { return localRotation.eulerAngles; }
+		}
+
 		// Setting the parent keeps the world position, as in Unity
 		public Transform parent {
 			get { return parentTransform; }

@@ -91,6 +91,21 @@ namespace UnityEngine {
 			return AngleAxis (y, 0, 1, 0) * AngleAxis (x, 1, 0, 0) * AngleAxis (z, 0, 0, 1);
 		}
 
+		// The angles in degrees, from 0 to 360, that Euler turns back into this rotation
+		public Vector3 eulerAngles {
+			get {
+				double ex = Math.Asin (Math.Max (-1.0, Math.Min (1.0, 2.0 * (w * x - y * z))));
+				double ey = Math.Atan2 (2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
+				double ez = Math.Atan2 (2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
+				return new Vector3 (Degrees (ex), Degrees (ey), Degrees (ez));
+			}
+		}
+
+		static float Degrees (double radians) {
+			double degrees = radians * 180.0 / Math.PI;
+			return (float)(degrees < 0 ? degrees + 360.0 : degrees);
+		}
+
 		static Quaternion AngleAxis (float degrees, float ax, float ay, float az) {
 			double half = degrees * Math.PI / 360.0;
 			float s = (float)Math.Sin (half);
@@ -149,6 +164,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Deg2Rad = (float)(Math.PI / 180.0);
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Abs (float f) { return Math.Abs (f); }
