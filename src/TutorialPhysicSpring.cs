@@ -82,7 +82,7 @@ public class TutorialPhysicSpring : MonoBehaviour {
 
 
     public void Tutorial() {
-        // tutorial is never set true here; the controller sends this on the first trigger entry only.
+        // tutorial is never set true here; the controller sends this on the first entry only.
         if(!tutorial) {
             float deltaTime = Time.deltaTime;
             Time.timeScale = 0;
