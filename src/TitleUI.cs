@@ -143,12 +143,12 @@ public class TitleUI : MonoBehaviour {
             userId = userId.Insert(7, " ");
             // Appends to the label's existing text, so any prefix typed into the label in the
             // scene is kept.
-            userIdLabelTxt.text = userIdLabelTxt.text + userId.ToString(); ;
+            userIdLabelTxt.text = userIdLabelTxt.text + userId;
         } else {
             // An empty or null ID hides the whole label text, prefix included.
             userIdLabelTxt.text = string.Empty;
         }
-        versionLabelTxt.text = versionLabelTxt.text + version.ToString();
+        versionLabelTxt.text = versionLabelTxt.text + version;
 
 
         // アニメーション代入
@@ -264,8 +264,7 @@ public class TitleUI : MonoBehaviour {
     
     // タイトルからoption
     public void PressButtonOption() {
-        // The comparison with 0 works because title is the enum's first member.
-        if(state == 0) {
+        if(state == State.title) {
             StateChange(State.option);
         }
         audioSource.Play();
