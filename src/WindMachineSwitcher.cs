@@ -29,8 +29,8 @@ public class WindMachineSwitcher : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		fan = transform.FindChild ("kaze_1").gameObject;
-		wind = transform.FindChild ("gim_fan").gameObject;
+		wind = transform.FindChild ("kaze_1").gameObject;
+		fan = transform.FindChild ("gim_fan").gameObject;
 
 		swState = false;
 
