@@ -195,10 +195,10 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	void GetNeighborGoal()
 	{
-		float dict1 = Vector3.Distance(goalComp[0].transform.position, transform.position);
-		float dict2 = Vector3.Distance(goalComp[1].transform.position, transform.position);
+		float distance1 = Vector3.Distance(goalComp[0].transform.position, transform.position);
+		float distance2 = Vector3.Distance(goalComp[1].transform.position, transform.position);
 
-		if(dict1 < dict2)
+		if(distance1 < distance2)
 		{
 			goalDirection = (goalComp[0].transform.position - transform.position);
 		}

@@ -107,9 +107,9 @@ public class ResultUI : MonoBehaviour {
 			string stage = Application.loadedLevelName;
 
 			// int.Parse throws if the text after "stage_" is not a number.
-			int name = int.Parse(stage.Substring(stageFirstName.Length));
+			int stageNumber = int.Parse(stage.Substring(stageFirstName.Length));
 			
-			st.Id = name;
+			st.Id = stageNumber;
 			st.Name = stage;
 			st.Bolt = num_screw;
 			// Clearing a stage always writes it as unlocked with this run's bolt count.
@@ -119,7 +119,7 @@ public class ResultUI : MonoBehaviour {
 			UpdateClear();
 
 			//Achievment
-			switch(name)
+			switch(stageNumber)
 			{
 				case 1:
 					gameServiceManager.Complete(AchievmentEnum.e_2_はじめてのお迎え);
@@ -215,13 +215,13 @@ public class ResultUI : MonoBehaviour {
 		if(Application.loadedLevelName.IndexOf(stageFirstName) >= 0)
 		{
 			string stage = Application.loadedLevelName;
-			int name = int.Parse (stage.Substring(stageFirstName.Length));
+			int stageNumber = int.Parse (stage.Substring(stageFirstName.Length));
 
-			int next = name + 1;
+			int next = stageNumber + 1;
 			
 			// Replace swaps every occurrence of the number text. For example, "stage_5" becomes
 			// "stage_6".
-			string nextStage = stage.Replace(name.ToString(), next.ToString());
+			string nextStage = stage.Replace(stageNumber.ToString(), next.ToString());
 
 			// Only stages 1 to 20 are loaded, so stage_20 goes nowhere.
 			if(next > 0 && next < 21){

@@ -14,12 +14,12 @@ public class RightWindMachine : MonoBehaviour {
 	void Awake () {
 		sw = false;
 
-		Vector3 zeroVector = new Vector3(0,0,0);
+		Vector3 tmpVec = new Vector3(0,0,0);
 		// The z rotation angle turns the direction; with no rotation it is (1,1).
-		zeroVector.x = 1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad)-1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad);
-		zeroVector.y = 1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad)+1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad);
+		tmpVec.x = 1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad)-1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad);
+		tmpVec.y = 1*Mathf.Sin(transform.localEulerAngles.z * Mathf.Deg2Rad)+1*Mathf.Cos(transform.localEulerAngles.z * Mathf.Deg2Rad);
 
-		forceDirection = zeroVector;
+		forceDirection = tmpVec;
 		audio = GetComponent<AudioSource>();
 	}
 

@@ -8,7 +8,7 @@ public class Stage{
 
 	int bolt;
 
-	int rock;
+	int lockState;
 
 	int tutorial;
 
@@ -28,7 +28,7 @@ public class Stage{
 	public bool IsLock()
 	{
 		// Only the value 1 counts as locked.
-		if(rock == 1){
+		if(lockState == 1){
 			return true;
 		}
 		return false;
@@ -63,10 +63,10 @@ public class Stage{
 	
 	public int Lock {
 		get {
-			return this.rock;
+			return this.lockState;
 		}
 		set {
-			rock = value;
+			lockState = value;
 		}
 	}
 

@@ -3,7 +3,7 @@ using System.Diagnostics;
 
 public class UserCheck : MonoBehaviour
 {
-	UserIdManager strUserId;
+	UserIdManager userIdManager;
 	MessageManager messageManager;
 	string usrId;
 	string defaultId = "0";
@@ -16,8 +16,8 @@ public class UserCheck : MonoBehaviour
 		DataBaseV2 dB = new DataBaseV2();
 		StartCoroutine( dB.CheckUserMaster() );
 		
-		GameObject UserIdManager = GameObject.Find("UserIdManager");
-		strUserId = UserIdManager.GetComponent<UserIdManager>();
+		GameObject userIdManagerObj = GameObject.Find("UserIdManager");
+		userIdManager = userIdManagerObj.GetComponent<UserIdManager>();
 		messageManager = GameObject.Find("MessageManager").GetComponent<MessageManager>();
 		sw.Start();
 	}
@@ -33,7 +33,7 @@ public class UserCheck : MonoBehaviour
 	
 	void Update()
 	{
-        if ( sw.ElapsedMilliseconds > waitTime || strUserId._StrUserId != string.Empty )
+        if ( sw.ElapsedMilliseconds > waitTime || userIdManager._StrUserId != string.Empty )
         {
             if( sw.ElapsedMilliseconds > waitTime )
             {
