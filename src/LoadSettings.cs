@@ -18,7 +18,7 @@ public class LoadSettings : MonoBehaviour {
     void SoundSetting()
     {
         // Stored sound level becomes the global listener volume for every source.
-        AudioListener.volume = (float)mydb.GetSound();
+        AudioListener.volume = mydb.GetSound();
     }
 	
 	// Update is called once per frame

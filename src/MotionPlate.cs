@@ -6,7 +6,7 @@ public class MotionPlate : MonoBehaviour {
 	private Animator animator;
 	// Use this for initialization
 	void Start () {
-		animator = GetComponent(typeof(Animator)) as Animator;
+		animator = GetComponent<Animator>();
 		// With neither flag set, the plate defaults to vertical; when both are set, vertical wins.
 		if(!upDown && !rightLeft){
 			upDown = true;

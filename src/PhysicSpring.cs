@@ -40,7 +40,7 @@ public class PhysicSpring : MonoBehaviour {
 		
 		springDirection = tmpVec;
 
-		spring_animator = GetComponent(typeof(Animator)) as Animator;
+		spring_animator = GetComponent<Animator>();
 
 		audioComp = GetComponents<AudioSource>();
 	}

@@ -32,7 +32,7 @@ public class TutorialPhysicSpring : MonoBehaviour {
 
         this.springDirection = springDirection;
 
-        spring_animator = this.GetComponent(typeof(Animator)) as Animator;
+        spring_animator = this.GetComponent<Animator>();
 
         audioComp = this.GetComponents<AudioSource>();
 

@@ -34,10 +34,6 @@ namespace UnityEngine {
 			get { return gameObject.rigidbody2D; }
 		}
 
-		public Component GetComponent (Type type) {
-			return gameObject.GetComponent (type);
-		}
-
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
 		}
