@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The class name differs from the file name; Unity needs them to match before it can attach this
-/// as a component.
+/// Pulls bodies inside its trigger toward it while switched on, with force falling off with the
+/// square of the distance.
 /// </summary>
 public class TopDownMagnet : MonoBehaviour {
 

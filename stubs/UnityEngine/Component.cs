@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour.
 // The lifecycle (Awake, Start, Update, FixedUpdate, OnGUI) is driven by EngineHost.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
